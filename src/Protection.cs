@@ -22,7 +22,7 @@ namespace CryptographyTest.Helpers
 
         public static string GetValueFromByte(byte[] myArr)
         {
-            return Encoding.ASCII.GetString(myArr, 0, myArr.Length);
+            return Encoding.UTF8.GetString(myArr, 0, myArr.Length);
         }
         public static byte[] GetByteFromString(string myStr)
         {

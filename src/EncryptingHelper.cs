@@ -19,13 +19,13 @@ namespace CryptographyTest.Helpers
         {
             // Protect takes the data first and the entropy second, so the user's text is what gets
             // protected and this constant string is the entropy.
-            byte[] dataToEncrypt = Encoding.Unicode.GetBytes("ENTROPY_PLACEHOLDER");
-            byte[] optionalEntropy = Encoding.Unicode.GetBytes(ToInsecureString(input));
+            byte[] entropy = Encoding.Unicode.GetBytes("ENTROPY_PLACEHOLDER");
+            byte[] dataToEncrypt = Encoding.Unicode.GetBytes(ToInsecureString(input));
             // The Unicode bytes of the constant and the same scope must be given again in
             // DecryptString, or Unprotect throws CryptographicException.
             byte[] encryptedData = ProtectedData.Protect(
-                optionalEntropy,
                 dataToEncrypt,
+                entropy,
                 mode);
             // Base64 makes the binary blob storable as text; DecryptString expects exactly this
             // encoding.
@@ -39,10 +39,10 @@ namespace CryptographyTest.Helpers
             string encryptedData, 
             DataProtectionScope mode)
         {
-            byte[] dataToDecrypt = Encoding.Unicode.GetBytes("ENTROPY_PLACEHOLDER");
+            byte[] entropy = Encoding.Unicode.GetBytes("ENTROPY_PLACEHOLDER");
             byte[] decryptedData = ProtectedData.Unprotect(
                 Convert.FromBase64String(encryptedData),
-                dataToDecrypt,
+                entropy,
                 mode);
             // The bytes are decoded as Unicode because EncryptString encoded the plain text that
             // way.

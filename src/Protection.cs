@@ -9,15 +9,15 @@ namespace CryptographyTest.Helpers
         /// The same entropy array is passed to both Protect and Unprotect; changing it makes
         /// earlier protected data unreadable.
         /// </summary>
-        private static byte[] s_aditionalEntropy = { 0, 0, 0, 0, 0 };
+        private static byte[] s_additionalEntropy = { 0, 0, 0, 0, 0 };
         public static byte[] Protect(byte[] data)
         {
             // Only the same Windows user can unprotect the result.
-            return ProtectedData.Protect(data, s_aditionalEntropy, DataProtectionScope.CurrentUser);
+            return ProtectedData.Protect(data, s_additionalEntropy, DataProtectionScope.CurrentUser);
         }
         public static byte[] Unprotect(byte[] data)
         {
-            return ProtectedData.Unprotect(data, s_aditionalEntropy, DataProtectionScope.CurrentUser);
+            return ProtectedData.Unprotect(data, s_additionalEntropy, DataProtectionScope.CurrentUser);
         }
 
         public static string GetValueFromByte(byte[] myArr)
